@@ -222,8 +222,8 @@ namespace DrawMethod_LBT_6LB_ZT_CT_0
                 // WebColorConverter accepts either a colour name or a #RRGGBB value. If s has no
                 // "color" key, the lookup throws before the colour is set, after the solid has
                 // already been drawn and tagged.
-                var rgb = ((System.Drawing.Color)(new System.Web.UI.WebControls.WebColorConverter()).ConvertFromString(s["color"]));
-                Tools.SetObjectColor(objId0, (int)rgb.R, (int)rgb.G, (int)rgb.B);
+                var rgb = (System.Drawing.Color)new System.Web.UI.WebControls.WebColorConverter().ConvertFromString(s["color"]);
+                Tools.SetObjectColor(objId0, rgb.R, rgb.G, rgb.B);
             });
         }
     }
