@@ -24,7 +24,6 @@ namespace Mrx.Plugin
     {
         public string Kind;
         public List<Point> Vertices;
-        public bool Closed;
         public Dictionary<string, string> XData = new Dictionary<string, string>();
         public int[] Color;
     }
@@ -53,7 +52,7 @@ namespace Mrx.Plugin
                     vertices.Add(p[i]);
                 }
             }
-            return Drawing.Add(new DrawingObject { Kind = "polyline", Vertices = vertices, Closed = closed });
+            return Drawing.Add(new DrawingObject { Kind = "polyline", Vertices = vertices });
         }
 
         public static unsafe ulong LoftSolid(ref ulong firstId, int count)
